@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class MainPlayerCollider : MonoBehaviour {
+
+	public NetAndTurnController netTurnController;
+	
+	void OnTriggerEnter(){
+		netTurnController.ToggleMainPlayerCanControl();
+	}
+}

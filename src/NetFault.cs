@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class NetFault : MonoBehaviour {
+
+	void OnTriggerEnter(){
+		GameController.Instance.NetFault();
+	}
+}
