@@ -91,10 +91,10 @@ public class GameController : MonoBehaviour {
 	public Bounds GroundBoundingBox;
 
 	/// <summary>
-	/// Matches the winner by name, so two players with the same name both count as player1.
+	/// Matches the winner by ID, so two players with the same name are told apart.
 	/// </summary>
 	void SetIncrement(PlayerID p){
-		if(p.playerName == player1.playerName){
+		if(p.playerID == player1.playerID){
 			if(scorePlayer1.IncrementScore()){
 				win1 ++;
 			}
@@ -108,7 +108,7 @@ public class GameController : MonoBehaviour {
 	}
 
 	PlayerID GetOtherPlayer(PlayerID plr){
-		if(plr.playerName == player1.playerName) {
+		if(plr.playerID == player1.playerID) {
 			return player2;
 		} else {
 			return player1;

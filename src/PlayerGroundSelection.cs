@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerGroundSelection : MonoBehaviour {
+
+	public static int IndexOfPlayGround = 0;
+}
