@@ -48,14 +48,13 @@ public class MultiplayerCode : MonoBehaviour {
 	}
 
 	private void LoadPlayerName(){
-		// Splits on newline only, so a file with CRLF endings leaves a trailing carriage return on
-		// each name.
-		playerNames = playerNameData.text.Split('\n');
+		// Splits on both line-end characters and drops empty entries, so CRLF files and a final
+		// newline give clean names only.
+		playerNames = playerNameData.text.Split(new char[]{'\r','\n'},System.StringSplitOptions.RemoveEmptyEntries);
 	}
 
 	private string GetRandomPlayerName(){
-		// The upper bound is exclusive, so every line, including an empty final one, can be
-		// picked.
+		// The upper bound is exclusive, so every name can be picked.
 		return playerNames [Random.Range (0, playerNames.Length)];
 	}
 
@@ -113,9 +112,8 @@ public class MultiplayerCode : MonoBehaviour {
 	}
 
 	public void PlayerAuthenticated(){
-		// Saved under a different key from the one read in Start, so this value is not the one
-		// loaded back there.
-		PlayerPrefs.SetString("PlayerName",currentPlayerID.playerName);
+		// Saved under the key that Start reads back.
+		PlayerPrefs.SetString("PlayerName22",currentPlayerID.playerName);
 		PlayerPrefs.Save();
 
 		print("My Data "+currentPlayerID.ToStringFormat());
@@ -139,10 +137,12 @@ public class MultiplayerCode : MonoBehaviour {
 	}
 
 	public void ShowMatchMaker(){
+		GameCenterMultiplayerBinding.showMatchmakerWithMinMaxPlayers(2,2);
 	}
 
 
 	public void SendMyProfilePhoto(){
+		GameCenterMultiplayerBinding.sendRawMessageToAllPeers(gameObject.name,"GetOpponentProfilePhoto",sendThisImage.EncodeToPNG(),true);
 	}
 
 	/// <summary>
@@ -187,7 +187,7 @@ public class MultiplayerCode : MonoBehaviour {
 
 		LevelUp.Instance.oppPlayerText.text = opponentPlayerID.playerName;
 
-		// Only the side whose ID character sum is larger chooses who serves and tells the peer;
+		// Only the side whose ID value is larger chooses who serves and tells the peer;
 		// the other side waits for that message.
 		if(PlayerIdToInt(currentPlayerID.playerID) > PlayerIdToInt(opponentPlayerGameCenterIdentifier)){
 			// An even roll from 0 to 999 gives this side the first hit, which is about even odds.
@@ -264,14 +264,14 @@ public class MultiplayerCode : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Sums character codes, so IDs with the same characters in any order give equal values, for
-	/// example "12" and "21" both give 99.
+	/// Weighs each character by its place, so IDs with the same characters in another order give
+	/// different values, for example "12" gives 1569 and "21" gives 1599.
 	/// </summary>
 	private int PlayerIdToInt(string ID){
 		char[] chararr = ID.ToCharArray();
 		int count = 0;
 		for (int i = 0; i < chararr.Length; i++) {
-			count += chararr[i];
+			count = count * 31 + chararr[i];
 		}
 		return count;
 	}
