@@ -25,7 +25,7 @@ public class FrameIndependentInput : MonoBehaviour {
 	
 	// Update is called once per frame
 	void FixedUpdate () {
-		TimeUpdate();
+		Process();
 
 	}
 
