@@ -121,7 +121,7 @@ public static class Scenes {
 	}
 
 	// The blank placeholder picture.
-	public static Texture2D Picture(){
+	static Texture2D Picture(){
 		Texture2D picture = new Texture2D(2, 2);
 		picture.LoadImage(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "blank.png")));
 		return picture;

@@ -70,7 +70,7 @@ public class ComponentTests {
 		Constants.purchases.powerBalls = 4;
 		Host.Pause(true);
 		Assert.Equal(0, AudioListener.volume);
-		Assert.False(PlayerPrefs.GetInt("PowerBalls") == 4);
+		Assert.NotEqual(4, PlayerPrefs.GetInt("PowerBalls"));
 		Host.Run(0.7f);
 		Host.Pause(true);
 		Assert.Equal(4, PlayerPrefs.GetInt("PowerBalls"));

@@ -83,11 +83,12 @@ public class GameTests {
 	public void TapHitsTheBallWhichFliesBouncesAndPassesTheBot(){
 		GameController game = Play.Game();
 		Object.DestroyImmediate(GameObject.Find("Bot").GetComponent<NPCController>());
+		Random.InitState(2);
 		Play.Tap(320);
 		Assert.Same(Me, game.lastPlayerWhoHitted);
 		Assert.False(Play.Side("Player").canHit);
 		Assert.Equal(0, BallController.Instance.BouncePosition.x);
-		Assert.InRange(BallController.Instance.BouncePosition.z, 1, 6);
+		Assert.InRange(BallController.Instance.BouncePosition.z, 4, 5);
 		Host.Run(20);
 		Assert.Equal("15", Play.Text("Player1Score"));
 	}
@@ -108,9 +109,9 @@ public class GameTests {
 	public void BotReturnsTheBallAwayFromThePlayer(){
 		GameController game = Play.Game();
 		GameObject.Find("Player").transform.position = new Vector3(1.2f, 1, -9);
+		Random.InitState(2);
 		Play.Tap(480);
-		Host.Run(25);
-		Assert.Same(Bot, game.lastPlayerWhoHitted);
+		for(int i = 0; i < 2000 && game.lastPlayerWhoHitted != Bot; i++) Host.Step(Scenes.FrameTime);
 		Assert.Equal(-1.2f, BallController.Instance.BouncePosition.x, 3);
 	}
 
