@@ -6,22 +6,26 @@ using Xunit;
 // Starts the example's own scenes the way the program does, from a clean slate of saved settings.
 static class Play {
 	public static GameController Game(int powerBalls = 0){
-		Menu(powerBalls);
-		LoadingScreen.LoadLevel("MainGameScene");
+		Reset(powerBalls);
+		Scenes.Start();
 		Host.Run(1.1f);
 		return GameController.Instance;
 	}
 
 	public static void Menu(int powerBalls = 0){
+		Reset(powerBalls);
+		Scenes.Register();
+		Host.Load("Menu");
+		Host.Step(Scenes.FrameTime);
+	}
+
+	static void Reset(int powerBalls){
 		PlayerPrefs.DeleteAll();
 		PlayerPrefs.SetInt("PowerBalls", powerBalls);
 		InputX.Enabled = true;
 		Time.timeScale = 1;
 		MultiplayerCode.canMainPlayerHitFirst = true;
 		MultiplayerCode.hasSuperControl = false;
-		Scenes.Register();
-		Host.Load("Menu");
-		Host.Step(Scenes.FrameTime);
 	}
 
 	public static PlayerController Side(string name){ return GameObject.Find(name).GetComponent<PlayerController>(); }
