@@ -74,10 +74,10 @@ public class NPCController : MonoBehaviour {
 
 	/// <summary>
 	/// Extends the ball's line through start and bounce to find where it crosses this NPC's z, and
-	/// uses that as the target x.
+	/// uses that as the target x. Before Start there is no cached transform, and nothing to aim for.
 	/// </summary>
 	private void CalculatePointToLerp(){
-		if(!BallController.Instance)return;
+		if(!BallController.Instance || !myTransform)return;
 		Transform tr = myTransform;
 		Vector3 ss = BallController.Instance.StartPosition;
 		Vector3 sp = BallController.Instance.BouncePosition;
