@@ -59,13 +59,12 @@ public class NPCController : MonoBehaviour {
 	/// away from them.
 	/// </summary>
 	private Vector3 CalculateHitDirection(){
-		Vector3 toRetu = Vector3.zero;
-		Vector3 MainPlrPos = MainPlayerTransform.position;
+		Vector3 direction = Vector3.zero;
 		HitParameters hp = BallController.Instance.hitParameters;
-		toRetu.x = -MainPlrPos.x/hp.width;
-		toRetu.y = hp.Center.y + 1f;
-		toRetu.z = Random.Range(1f,6f);
-		return toRetu;
+		direction.x = -MainPlayerTransform.position.x/hp.width;
+		direction.y = hp.Center.y + 1f;
+		direction.z = Random.Range(1f,6f);
+		return direction;
 	}
 
 	private float CalculateHitSpeed(){
@@ -78,25 +77,24 @@ public class NPCController : MonoBehaviour {
 	/// </summary>
 	private void CalculatePointToLerp(){
 		if(!BallController.Instance || !myTransform)return;
-		Transform tr = myTransform;
-		Vector3 ss = BallController.Instance.StartPosition;
-		Vector3 sp = BallController.Instance.BouncePosition;
+		Vector3 start = BallController.Instance.StartPosition;
+		Vector3 bounce = BallController.Instance.BouncePosition;
 		// A vertical line in x has no finite slope, so the target is the bounce x.
-		if(sp.x - ss.x == 0) {
-			LerpPoint = new Vector3(sp.x,tr.position.y,tr.position.z);
+		if(bounce.x - start.x == 0) {
+			LerpPoint = new Vector3(bounce.x,myTransform.position.y,myTransform.position.z);
 			return;
 		}
-		float m = (sp.z- ss.z)/(sp.x-ss.x);
+		float m = (bounce.z- start.z)/(bounce.x-start.x);
 		// A zero slope never reaches this z, so the NPC holds its position.
 		if(m == 0 || float.IsNaN(m)) {
-			LerpPoint = tr.position;
+			LerpPoint = myTransform.position;
 			return;
 		}
-		float c = sp.z - m * sp.x;
+		float c = bounce.z - m * bounce.x;
 
-		float x = (tr.position.z - c)/m;
+		float x = (myTransform.position.z - c)/m;
 
-		LerpPoint = new Vector3(x,BallTransform.position.y,tr.position.z);
+		LerpPoint = new Vector3(x,BallTransform.position.y,myTransform.position.z);
 	}
 	
 }
