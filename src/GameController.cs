@@ -179,12 +179,11 @@ public class GameController : MonoBehaviour {
 	private void FaultRemoteCall(string isTrue){
 		print ("Called FaultRemoteCall ");
 		// Any nonzero text means the opposite side won; text that is not a number throws.
-		bool isOppositeWon = int.Parse(isTrue) == 0 ? false : true;
-		Fault(isOppositeWon);
+		Fault(int.Parse(isTrue) != 0);
 	}
 
 	private string boolToString(bool _value){
-		return _value == true ? "1" : "0";
+		return _value ? "1" : "0";
 	}
 
 	private void Fault_MM(string idWhoWon){
