@@ -14,8 +14,7 @@ public class GroundTextureHandler : MonoBehaviour {
 			if(index == i){
 				groundMaterial.mainTexture = groundTextures[index];
 			} else {
-				Texture2D tex = groundTextures[i];
-				Resources.UnloadAsset(tex);
+				Resources.UnloadAsset(groundTextures[i]);
 				groundTextures[i] = null;
 			}
 		}

@@ -268,10 +268,9 @@ public class MultiplayerCode : MonoBehaviour {
 	/// different values, for example "12" gives 1569 and "21" gives 1599.
 	/// </summary>
 	private int PlayerIdToInt(string ID){
-		char[] chararr = ID.ToCharArray();
 		int count = 0;
-		for (int i = 0; i < chararr.Length; i++) {
-			count = count * 31 + chararr[i];
+		for (int i = 0; i < ID.Length; i++) {
+			count = count * 31 + ID[i];
 		}
 		return count;
 	}

@@ -13,8 +13,7 @@ public class StoreKitGUIManager : MonoBehaviourGUI
     /// counts as connected.
     /// </summary>
     public static bool isConnectedToNetwork() {
-        NetworkReachability internetReachability = Application.internetReachability;
-        if (internetReachability==NetworkReachability.NotReachable) {
+        if (Application.internetReachability==NetworkReachability.NotReachable) {
             return false;
         }
         return true;
